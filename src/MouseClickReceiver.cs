@@ -18,6 +18,8 @@ public class MouseClickReceiver: MonoBehaviour
 	private Action<bool> itsMouseEnterSignal;
 	private Action<int> itsMouseHoldSignal;
 	
+	public void SetDelegate(Action<int> itsClickAction, Action<bool> itsMouseInOut) => SetDelegate(itsClickAction, null, itsMouseInOut, null);
+
 	public void SetDelegate(Action<int> theMouseClickSignal, Action theMouseStaySignal, Action<bool> theMouseEnterSignal, Action<int> theMouseHoldSignal)
 	{
 		// A null click handler is replaced by a no-op, while other null handlers turn their

@@ -49,12 +49,13 @@ public abstract class GameTest : IDisposable
 
 	protected static T The<T>() where T : Object => Object.FindObjectsOfType<T>()[0];
 
-	/// <summary>The number that a NumberDisplay shows, read from its digit sprites; -1 when blank.</summary>
+	/// <summary>The number that a NumberDisplay shows, read from its digit sprites, with no leading zero; -1 when blank.</summary>
 	protected static int Shown(string theName)
 	{
 		var theTables = new[] { GameSpriteProvider.GetDigitTable(), MenuSpriteProvider.GetDigitTable(), ResultSpriteProvider.GetDigitTable() };
 		var theDigits = Find(theName).GetComponentsInChildren<Image>().Where(i => i.enabled).Reverse()
 			.Select(i => theTables.Max(t => Array.IndexOf(t, i.sprite))).ToArray();
+		Assert.False(1 < theDigits.Length && theDigits[0] == 0, theName + " shows a leading zero");
 		return theDigits.Length == 0 ? -1 : int.Parse(string.Concat(theDigits));
 	}
 

@@ -58,6 +58,16 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
+	public void FiringAtTheStartButtonStartsOneRound()
+	{
+		Start();
+		Run("wait 3", "hold Fire", "wait 1.5", "release Fire");
+		Assert.Equal(1, Printed("sound ButtonEffect"));
+		Assert.True(Until(() => Find("Enemy000"), 5f));
+		Assert.Single(Object.FindObjectsOfType<EnemyController>());
+	}
+
+	[Fact]
 	public void RoundEndShowsResultEntersTheRecordAndSavesIt()
 	{
 		Start();

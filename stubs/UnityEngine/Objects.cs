@@ -93,7 +93,7 @@ namespace UnityEngine
             var theWasActive = transform.GetComponentsInChildren<Transform>(true).Where(t => t.gameObject.activeInHierarchy).ToList();
             itsActive = value;
             if (!inScene) return;
-            if (value) Engine.Activate(this);
+            if (value && activeInHierarchy) Engine.Activate(this);
             else Engine.StopRoutines(theWasActive.SelectMany(t => t.gameObject.components));
         }
 
@@ -209,8 +209,6 @@ namespace UnityEngine
             itsParent?.children.Add(this);
             if (worldPositionStays) position = thePosition;
         }
-
-        public Transform GetChild(int index) => children[index];
 
         /// <summary>A child by name, inactive ones too; a path such as "a/b" goes down level by level.</summary>
         public Transform Find(string path) =>

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
 
 public static class Scene
 {
@@ -249,11 +248,10 @@ public static class Scene
 
 	private static void Set(Component theTarget, string theField, object theValue)
 	{
-		var theType = theTarget.GetType();
-		while (theType.GetField(theField, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null) {
-			theType = theType.BaseType;
+		FieldInfo theInfo;
+		for (var theType = theTarget.GetType(); (theInfo = theType.GetField(theField, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) == null; theType = theType.BaseType) {
 		}
-		theType.GetField(theField, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(theTarget, theValue);
+		theInfo.SetValue(theTarget, theValue);
 	}
 
 	private static T Add<T>(GameObject theObject, params object[] theFields) where T : Component =>

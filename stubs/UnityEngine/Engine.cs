@@ -77,7 +77,8 @@ namespace UnityEngine
             Application.Reset();
         }
 
-        private static bool Runs(Component c) =>
+        /// <summary>Alive, on an object active in hierarchy, and enabled where it can be disabled.</summary>
+        internal static bool Runs(Component c) =>
             !c.destroyed && c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled);
 
         internal static void Activate(GameObject theObject)

@@ -83,7 +83,7 @@ namespace UnityEngine
         private static HashSet<(Collider2D, Collider2D)> itsTouching = new HashSet<(Collider2D, Collider2D)>();
 
         internal static IEnumerable<Collider2D> Colliders() =>
-            Engine.live.OfType<Collider2D>().Where(c => !c.destroyed && c.enabled && c.gameObject.activeInHierarchy);
+            Engine.live.OfType<Collider2D>().Where(Engine.Runs);
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
         {
@@ -116,8 +116,9 @@ namespace UnityEngine
             itsTouching = theNow;
             foreach (var (a, b) in theEnters)
             {
-                if (a && b) a.gameObject.SendMessage("OnTriggerEnter2D", b, SendMessageOptions.DontRequireReceiver);
-                if (a && b) b.gameObject.SendMessage("OnTriggerEnter2D", a, SendMessageOptions.DontRequireReceiver);
+                if (!a || !b) continue;
+                a.gameObject.SendMessage("OnTriggerEnter2D", b, SendMessageOptions.DontRequireReceiver);
+                b.gameObject.SendMessage("OnTriggerEnter2D", a, SendMessageOptions.DontRequireReceiver);
             }
         }
 
@@ -179,7 +180,7 @@ namespace UnityEngine
         /// </summary>
         internal static void Simulate()
         {
-            foreach (var theSystem in Engine.live.OfType<ParticleSystem>().Where(s => !s.destroyed && s.isPlaying && s.itsCollision && s.gameObject.activeInHierarchy))
+            foreach (var theSystem in Engine.live.OfType<ParticleSystem>().Where(s => Engine.Runs(s) && s.isPlaying && s.itsCollision))
             {
                 theSystem.itsDue += theSystem.itsRate * Time.deltaTime;
                 for (; 1f <= theSystem.itsDue; theSystem.itsDue--)

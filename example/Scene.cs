@@ -9,6 +9,9 @@ using UnityEngine.UI;
 
 public static class Scene
 {
+	/// <summary>The colour a menu or page button rests at, as its action puts it back to.</summary>
+	private static readonly Color Resting = new Color32(0xCC, 0xCC, 0xCC, 0xFF);
+
 	public static void Build()
 	{
 		Physics2D.IgnoreLayerCollision(8, 8);
@@ -93,6 +96,7 @@ public static class Scene
 		var thePageButton = new TargetSelectorAction[4];
 		for (var i = 0; i < 4; i++) {
 			var theButton = Obj("PageButton" + i, theHelp, -2.1f + 1.4f * i, -1.8f, typeof(SpriteRenderer));
+			theButton.GetComponent<SpriteRenderer>().color = Resting;
 			theButton.SetActive(false);
 			Add<MouseClickReceiver>(theButton, "isEnterMessageEnable", true, "itsTargetType", 1);
 			theButton.AddComponent<BoxCollider2D>().size = new Vector2(0.62f, 0.3f);
@@ -282,6 +286,7 @@ public static class Scene
 	private static TargetButtonAction MenuButton(string theName, GameObject theParent, float x, float y, GameObject theEffect)
 	{
 		var theButton = Obj(theName, theParent, x, y, typeof(SpriteRenderer));
+		theButton.GetComponent<SpriteRenderer>().color = Resting;
 		theButton.SetActive(false);
 		Add<MouseClickReceiver>(theButton, "isEnterMessageEnable", true, "itsTargetType", 1);
 		theButton.AddComponent<CircleCollider2D>().radius = 0.3f;

@@ -123,6 +123,8 @@ public class JobTests : GameTest
 		foreach (var theName in new[] { "PageButton0", "PageButton1", "PageButton2", "PageButton3", "CloseButton" }) {
 			Assert.NotNull(Find(theName));
 		}
+		Assert.Equal(Color.white, Find("PageButton0").GetComponent<SpriteRenderer>().color);
+		Assert.Equal((Color)new Color32(0xCC, 0xCC, 0xCC, 0xFF), Find("PageButton1").GetComponent<SpriteRenderer>().color);
 
 		Run("click PageButton2", "wait 0.2");
 		Assert.Same(HelpSpriteProvider.GetHelpContents()[2], theContent.sprite);

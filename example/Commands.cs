@@ -46,7 +46,7 @@ public static class Commands
 				Console.WriteLine("no object " + w[1]);
 				break;
 			}
-			Input.mousePosition = Object.FindObjectsOfType<Camera>()[0].WorldToScreenPoint(theTarget.position);
+			Point(theTarget);
 			Input.SetMouseButton(0, true);
 			Frames(1);
 			if (w[0] == "click") {
@@ -72,6 +72,12 @@ public static class Commands
 			Engine.Step();
 		}
 	}
+
+	/// <summary>
+	/// Moves the mouse onto the object, without pressing.
+	/// </summary>
+	public static void Point(Transform theTarget) =>
+		Input.mousePosition = Object.FindObjectsOfType<Camera>()[0].WorldToScreenPoint(theTarget.position);
 
 	/// <summary>
 	/// An active object by its name or the tail of its path, such as StarSetting/UpButton.
@@ -118,7 +124,7 @@ public static class Commands
 	{
 		Color32 theTint = new Color32((byte)(theColor.r * 255f + 0.5f), (byte)(theColor.g * 255f + 0.5f), (byte)(theColor.b * 255f + 0.5f), 255);
 		return "sprite " + theSprite.texture.name + theSprite.rect
-			+ (theTint.r & theTint.g & theTint.b) switch { 255 => "", _ => $" colour #{theTint.r:X2}{theTint.g:X2}{theTint.b:X2}" }
+			+ (theTint.r == 255 && theTint.g == 255 && theTint.b == 255 ? "" : $" colour #{theTint.r:X2}{theTint.g:X2}{theTint.b:X2}")
 			+ (theColor.a < 1f ? " alpha " + theColor.a.ToString("0.00", CultureInfo.InvariantCulture) : "");
 	}
 }

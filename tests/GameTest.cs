@@ -71,7 +71,7 @@ public abstract class GameTest : IDisposable
 	/// <summary>Moves the mouse onto the object, as click does, without pressing; runs a frame.</summary>
 	protected static void Point(string theName)
 	{
-		Input.mousePosition = The<Camera>().WorldToScreenPoint(Find(theName).position);
+		Commands.Point(Find(theName));
 		Engine.Step();
 	}
 

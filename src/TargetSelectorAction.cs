@@ -80,7 +80,7 @@ public class TargetSelectorAction : MonoBehaviour
 
 			// Selection is cleared whenever the active state changes, so a reactivated selector
 			// can be chosen again.
-			itsSelectFlag = false;
+			SetSelect( false );
 		}
 	}
 

@@ -11,13 +11,13 @@ public class GameMenuSetup : MonoBehaviour {
     Transform theMenuGuide = theMasterPointer.Find("MenuGuide");
 
     Sprite[] theMenuIconTable  = MenuSpriteProvider.GetMenuIcon();
-    Sprite   theMenuBallTable  = MenuSpriteProvider.GetMenuBall();
+    Sprite   theMenuBall  = MenuSpriteProvider.GetMenuBall();
     Sprite[] theMenuGuideTable = MenuSpriteProvider.GetMenuGuideTable();
 
     // Icon order is quit, start, help; child names must match exactly or Find returns null.
-    theMasterPointer.Find("QuitButton").GetComponent<TargetButtonAction>().Setup(theMenuBallTable, theMenuIconTable[0]);
-    theMasterPointer.Find("StartButton").GetComponent<TargetButtonAction>().Setup(theMenuBallTable, theMenuIconTable[1]);
-    theMasterPointer.Find("HelpButton").GetComponent<TargetButtonAction>().Setup(theMenuBallTable, theMenuIconTable[2]);
+    theMasterPointer.Find("QuitButton").GetComponent<TargetButtonAction>().Setup(theMenuBall, theMenuIconTable[0]);
+    theMasterPointer.Find("StartButton").GetComponent<TargetButtonAction>().Setup(theMenuBall, theMenuIconTable[1]);
+    theMasterPointer.Find("HelpButton").GetComponent<TargetButtonAction>().Setup(theMenuBall, theMenuIconTable[2]);
 
     theMenuGuide.Find("MenuGuide0").GetComponent<SpriteRenderer>().sprite = theMenuGuideTable[0];
     theMenuGuide.Find("MenuGuide1").GetComponent<SpriteRenderer>().sprite = theMenuGuideTable[1];

@@ -20,7 +20,7 @@ public class GameTitleAction : MonoBehaviour {
 
     Vector2 thePivot = new Vector2(0.5f, 0.5f);
     float theUnit = 150f;
-    SpriteMeshType TheMeshType = SpriteMeshType.FullRect;
+    SpriteMeshType theMeshType = SpriteMeshType.FullRect;
 
     // Rects use a bottom-left origin, so the first two are the top quarters.
     Rect[] theRect = new Rect[] {
@@ -37,7 +37,7 @@ public class GameTitleAction : MonoBehaviour {
     itsTexture = AlphaTextureUtil.MakeWhiteTexture(itsAlphaTexture);
 
     for (int i = 0; i < 4; i++) {
-      itsSprite[i] = Sprite.Create(itsTexture, theRect[i], thePivot, theUnit, 0, TheMeshType);
+      itsSprite[i] = Sprite.Create(itsTexture, theRect[i], thePivot, theUnit, 0, theMeshType);
       itsRenderer[i] = theTransform.Find(thePlaneName[i]).GetComponent<SpriteRenderer>();
 
       itsRenderer[i].sprite = itsSprite[i];

@@ -11,8 +11,7 @@ public class HelpSetup : MonoBehaviour {
 
     var theHelp = theMasterPointer.Find("HelpCanvas").Find("HelpPanel").GetComponent<Image>();
 
-    var theButtonText = HelpSpriteProvider.GetHelpContents();
-    var theCloseText = HelpSpriteProvider.GetPageLabels();
+    var thePageLabels = HelpSpriteProvider.GetPageLabels();
 
     Sprite[] theHelpButtonTable = MenuSpriteProvider.GetHelpButton();
 
@@ -20,11 +19,11 @@ public class HelpSetup : MonoBehaviour {
 
     // The four page buttons share the first button sprite and the close button uses the second;
     // labels 0 to 3 are pages and 4 is close.
-    theMasterPointer.Find("PageButton0").GetComponent<TargetSelectorAction>().Setup(theHelpButtonTable[0], theCloseText[0]);
-    theMasterPointer.Find("PageButton1").GetComponent<TargetSelectorAction>().Setup(theHelpButtonTable[0], theCloseText[1]);
-    theMasterPointer.Find("PageButton2").GetComponent<TargetSelectorAction>().Setup(theHelpButtonTable[0], theCloseText[2]);
-    theMasterPointer.Find("PageButton3").GetComponent<TargetSelectorAction>().Setup(theHelpButtonTable[0], theCloseText[3]);
-    theMasterPointer.Find("CloseButton").GetComponent<TargetButtonAction>().Setup(theHelpButtonTable[1], theCloseText[4]);
+    theMasterPointer.Find("PageButton0").GetComponent<TargetSelectorAction>().Setup(theHelpButtonTable[0], thePageLabels[0]);
+    theMasterPointer.Find("PageButton1").GetComponent<TargetSelectorAction>().Setup(theHelpButtonTable[0], thePageLabels[1]);
+    theMasterPointer.Find("PageButton2").GetComponent<TargetSelectorAction>().Setup(theHelpButtonTable[0], thePageLabels[2]);
+    theMasterPointer.Find("PageButton3").GetComponent<TargetSelectorAction>().Setup(theHelpButtonTable[0], thePageLabels[3]);
+    theMasterPointer.Find("CloseButton").GetComponent<TargetButtonAction>().Setup(theHelpButtonTable[1], thePageLabels[4]);
 
     Destroy(this);
   }

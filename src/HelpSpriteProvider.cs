@@ -31,15 +31,15 @@ public class HelpSpriteProvider : MonoBehaviour
 	{
 		// The check for a null content array is the only guard, so the sprites are created once
 		// per instance.
-		var flag = itsHelpContents == null;
+		var makeFlag = itsHelpContents == null;
 
-		if( flag ) {
+		if( makeFlag ) {
 			var texture = AlphaTextureUtil.MakeWhiteTexture( itsAlphaTexture );
 			var pivot = new Vector2( 0.5f, 0.5f );
 
 			var pixel      = 100f;
 			var pixel2     = 200f;
-			var extruede   = 0u;
+			var extrude   = 0u;
 			var meshType   = SpriteMeshType.FullRect;
 			var srcRect    = new Rect( 1, 1649, 698, 398 ) ;
 
@@ -50,7 +50,7 @@ public class HelpSpriteProvider : MonoBehaviour
 				// 449.
 				srcRect.y = 1649 - i * 400;
 				itsHelpContents[i] = 
-					Sprite.Create( texture, srcRect, pivot, pixel, extruede, meshType );
+					Sprite.Create( texture, srcRect, pivot, pixel, extrude, meshType );
 			}
 
 			// ヘルプページ名
@@ -61,7 +61,7 @@ public class HelpSpriteProvider : MonoBehaviour
 			for( int i = 0; i < 4; i++ ) {
 				srcRect.x = 2 + i * 64;
 				itsPageLabels[i] = 
-					Sprite.Create( texture, srcRect, pivot, pixel2, extruede, meshType );
+					Sprite.Create( texture, srcRect, pivot, pixel2, extrude, meshType );
 			}
 
 			// The fifth label is only 32 px wide, at x = 258, right after the four 64 px labels (2
@@ -69,10 +69,10 @@ public class HelpSpriteProvider : MonoBehaviour
 			srcRect.x = 258;
 			srcRect.width = 32;
 			itsPageLabels[4] =
-				Sprite.Create( texture, srcRect, pivot, pixel2, extruede, meshType );
+				Sprite.Create( texture, srcRect, pivot, pixel2, extrude, meshType );
 		}
 
-		return flag;
+		return makeFlag;
 	}
 
 	// ---------------------------------------------------------------------

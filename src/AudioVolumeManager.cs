@@ -50,6 +50,6 @@ public class AudioVolumeManager: MonoBehaviour
 	private void SetAudioVolume(int thePosition)
 	{
 		// volume = (101^(p/1000) - 1)/100, so p=500 gives (10.05-1)/100 ≈ 0.09 and p=1000 gives 1.
-		AudioListener.volume = Mathf.Clamp01((Mathf.Pow(101f, (float)(thePosition)*0.001f) -1f) / 100f);
+		AudioListener.volume = Mathf.Clamp01((Mathf.Pow(101f, thePosition*0.001f) -1f) / 100f);
 	}
 }

@@ -32,7 +32,7 @@ public class MeteorGenerator : MonoBehaviour {
   }
 
   IEnumerator MeteorSequence() {
-    var thePosition = new Vector3(0f, 0f, 0f);
+    var thePosition = Vector3.zero;
 
     // The first shower comes 180 to 210 seconds after start.
     yield return new WaitForSeconds(Random.Range(180f, 210f));

@@ -36,7 +36,7 @@ public class MouseClickDispatcher: MonoBehaviour
 	
 	private void Start()
 	{
-		SetTargetType(+0);
+		SetTargetType(0);
 	}
 	
 	private void Update()
@@ -132,7 +132,7 @@ public class MouseClickDispatcher: MonoBehaviour
 				if(itsCurrentReceiver) {
 					// 該当解除
 					itsCurrentReceiver.MouseOut();
-					SetTargetType(+0);
+					SetTargetType(0);
 					itsCurrentReceiver = null;
 					itsStayFlag = false;
 				}
@@ -152,7 +152,7 @@ public class MouseClickDispatcher: MonoBehaviour
 			}
 		} else if(itsCurrentReceiver) {
 			itsCurrentReceiver.MouseOut();
-			SetTargetType(+0);
+			SetTargetType(0);
 			itsCurrentReceiver = null;
 		}
 	}

@@ -29,35 +29,35 @@ public static class Commands
 
 	public static void Run(string theLine)
 	{
-		var w = theLine.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		if (w.Length == 0) {
+		var theWords = theLine.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (theWords.Length == 0) {
 			return;
 		}
-		switch (w[0]) {
-		case "wait" when w.Length == 2 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var theSeconds) && 0f <= theSeconds:
+		switch (theWords[0]) {
+		case "wait" when theWords.Length == 2 && float.TryParse(theWords[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var theSeconds) && 0f <= theSeconds:
 			Frames(Mathf.RoundToInt(theSeconds * 60f));
 			break;
-		case "hold" or "release" when w.Length == 2 && itsButtons.Contains(w[1]):
-			Input.SetButton(w[1], w[0] == "hold");
+		case "hold" or "release" when theWords.Length == 2 && itsButtons.Contains(theWords[1]):
+			Input.SetButton(theWords[1], theWords[0] == "hold");
 			break;
-		case "click" or "down" when w.Length == 2:
-			var theTarget = Find(w[1]);
+		case "click" or "down" when theWords.Length == 2:
+			var theTarget = Find(theWords[1]);
 			if (!theTarget) {
-				Console.WriteLine("no object " + w[1]);
+				Console.WriteLine("no object " + theWords[1]);
 				break;
 			}
 			Point(theTarget);
 			Input.SetMouseButton(0, true);
 			Frames(1);
-			if (w[0] == "click") {
+			if (theWords[0] == "click") {
 				Run("up");
 			}
 			break;
-		case "up" when w.Length == 1:
+		case "up" when theWords.Length == 1:
 			Input.SetMouseButton(0, false);
 			Frames(1);
 			break;
-		case "show" when w.Length == 1:
+		case "show" when theWords.Length == 1:
 			Show();
 			break;
 		default:

@@ -11,7 +11,7 @@ public class GameMenuSetup : MonoBehaviour {
     Transform theMenuGuide = theMasterPointer.Find("MenuGuide");
 
     Sprite[] theMenuIconTable  = MenuSpriteProvider.GetMenuIcon();
-    Sprite   theMenuBall  = MenuSpriteProvider.GetMenuBall();
+    Sprite   theMenuBall       = MenuSpriteProvider.GetMenuBall();
     Sprite[] theMenuGuideTable = MenuSpriteProvider.GetMenuGuideTable();
 
     // Icon order is quit, start, help; child names must match exactly or Find returns null.

@@ -39,7 +39,7 @@ public class HelpSpriteProvider : MonoBehaviour
 
 			var pixel      = 100f;
 			var pixel2     = 200f;
-			var extrude   = 0u;
+			var extrude    = 0u;
 			var meshType   = SpriteMeshType.FullRect;
 			var srcRect    = new Rect( 1, 1649, 698, 398 ) ;
 
